@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts;
-using Assets;
 
 /// <summary>
 /// Shows the selected level and live speed, and switches the HUD from alert and arrow to the fire
