@@ -63,7 +63,7 @@ public static class Program
             case "enter":
                 var names = rest.Split(' ');
                 var trigger = GameObject.Find(names[0]);
-                var who = names.Length > 1 ? GameObject.Find(names[1]) ?? GameObject.FindWithTag(names[1]) : null;
+                var who = names.Length > 1 ? GameObject.Find(names[1]) ?? Host.Live().LastOrDefault(go => go.tag == names[1] && go.GetComponent<Collider>() != null) : null;
                 if (trigger == null || who == null) return "no such trigger or object";
                 Host.Trigger(trigger, who);
                 return "";

@@ -26,8 +26,7 @@ public class LevelMenuTests : Play
         Host.Load("Menu");
         Assert.Equal("1", Saved("unlockLevel"));
         Save("unlockLevel", 99);
-        Host.Load("Menu");
-        Host.Frame();
+        Load("Menu");
         Do("click Play", "click MISSION", "click MISSION 20", "tap 1000 440");
         Assert.Equal("20", Saved("selectedLevel"));
     }
@@ -58,8 +57,7 @@ public class LevelMenuTests : Play
         Start("Menu");
         for (int play = 1; play <= 4; play++)
         {
-            Host.Load("Menu");
-            Host.Frame();
+            Load("Menu");
             Do("click Play", "wait 2.1");
             Assert.Equal(play >= 2 ? 1 : 0, Count("ad: StartApp interstitial"));
             Assert.Equal(play >= 3 ? 1 : 0, Count("ad: AdMob interstitial"));

@@ -22,6 +22,12 @@ public abstract class Play
         Do(input);
     }
 
+    protected static void Load(string scene)
+    {
+        Host.Load(scene);
+        Host.Frame();
+    }
+
     protected static void Do(params string[] input)
     {
         foreach (var line in input) Assert.Equal("", Program.Run(line));
