@@ -50,7 +50,7 @@ public static class Program
             case "show": return Show();
             case "tap": Host.Tap(n[0], n[1]); return "";
             case "click":
-                var button = Host.Screen.LastOrDefault(d => d.kind == "button" && d.label.Equals(rest, StringComparison.OrdinalIgnoreCase));
+                var button = Host.Screen.LastOrDefault(d => d.kind.EndsWith("button") && d.label.Equals(rest, StringComparison.OrdinalIgnoreCase));
                 if (button == null) return "no button \"" + rest + "\" on the screen";
                 Host.Tap(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
                 return "";

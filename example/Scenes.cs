@@ -69,6 +69,7 @@ public static class Scenes
         menu.musicOnText = Tex("music on"); menu.musicoffText = Tex("music off"); menu.txtQuit = Tex("quit panel");
         menu.LevelLocked = Tex("locked"); menu.SettingBg = Tex("sound panel"); menu.helpImg = Tex("help screen");
         menu.skins = Skin(30);
+        menu.skins.customStyles[29].name = "marked";
         menu.buttonClick = Clip("click");
         menu.bgMusic = music;
         menu.ExitText = "Do you really want to quit?";

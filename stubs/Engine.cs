@@ -42,7 +42,6 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out var v) ? v : defaultValue;
         public static void SetString(string key, string value) => values[key] = value;
-        public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteAll() => values.Clear();
         public static void Save() { }
     }
@@ -80,7 +79,7 @@ namespace UnityEngine
         public static int Range(int min, int max) => Host.random.Next(min, max);
     }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public enum AndroidActivityIndicatorStyle { Large }
     public static class Handheld
     {
         public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
@@ -150,7 +149,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public RuntimeAnimatorController runtimeAnimatorController;
         [NonSerialized] Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetBool(string name, bool value)
         {

@@ -19,7 +19,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             var background = style?.normal.background;
-            Record("button", text != "" || !background ? text : background.name, position);
+            Record(style == null || style.name == "" ? "button" : style.name + " button", text != "" || !background ? text : background.name, position);
             if (Host.tap == null || !OnScreen(position).Contains(Host.tap.Value)) return false;
             Host.tap = null;
             return true;
@@ -36,6 +36,7 @@ namespace UnityEngine
     [Serializable]
     public class GUIStyle
     {
+        public string name = "";
         public GUIStyleState normal = new GUIStyleState();
     }
 

@@ -31,7 +31,6 @@ namespace UnityEngine
         [NonSerialized] internal List<Component> components = new List<Component>();
         [NonSerialized] internal bool asset;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -88,7 +87,6 @@ namespace UnityEngine
     {
         [NonSerialized] public GameObject gameObject;
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public AudioSource audio => gameObject.audio;
         public Rigidbody rigidbody => gameObject.rigidbody;
         public T GetComponent<T>() => gameObject.GetComponent<T>();

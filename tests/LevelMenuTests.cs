@@ -1,4 +1,5 @@
 // Part 002: the level menu (scene "Menu").
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +10,8 @@ public class LevelMenuTests : Play
     {
         Start("Menu", "click Play", "click MISSION", "click MISSION 3");
         Assert.Equal("1", Saved("unlockLevel"));
+        Assert.Equal("marked button", Host.Screen.Single(d => d.label == "MISSION 3").kind);
+        Assert.Equal("button", Host.Screen.Single(d => d.label == "MISSION 1").kind);
         Assert.True(Drawn("locked"));
         Do("tap 1000 440");
         Assert.Equal(0, Application.loadedLevel);
