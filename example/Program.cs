@@ -1,6 +1,7 @@
 // The start: plays the Unity host's part. It starts a scene, reads a player's input a line at a time,
 // runs the frames and prints what the game shows and plays.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -75,21 +76,21 @@ public static class Program
 
     static string Show()
     {
-        
         var lines = Host.Screen.Select(d => "  " + d).ToList();
+        var events = new List<string>();
         foreach (var go in Host.Live())
         {
             foreach (var text in Host.ComponentsOf<Text>(go)) lines.Add($"  text {Path(go)}: \"{text.text}\"");
             foreach (var listener in Host.ComponentsOf<HostButton>(go))
-                lines.Add(listener.key == null ? "  button " + Path(go) : "  animation events:");
+                if (listener.key == null) lines.Add("  button " + Path(go)); else events.Add(listener.key);
             if (go.GetComponent<Timer>() is Timer timer && Global.useTimer) lines.Add($"  time left {Math.Ceiling(timer.targetTime)} s");
             if (go.GetComponent<Camera>() is Camera view) lines.Add($"  view of {go.name}: {view.fieldOfView} degrees");
         }
         if (GameObject.Find("GamePlay") != null)
             lines.Add($"  level {SecurePlayerPrefs.GetInt("selectedLevel", "1", Global.PASSWORD)}, kills {Global.totalKill}/{Global.targetKill}, shots {Global.totalBulletShot}"
             + (Global.isPause ? ", paused" : "") + (Global.isGameOver ? ", game over" : "") + (Global.isSuccess ? ", mission complete" : ""));
-        var events = Host.Live().SelectMany(go => Host.ComponentsOf<HostButton>(go)).Where(h => h.key != null).Select(h => h.key);
-        return string.Join(Environment.NewLine, lines.Distinct()).Replace("animation events:", "animation events: " + string.Join(", ", events));
+        if (events.Count > 0) lines.Add("  animation events: " + string.Join(", ", events));
+        return string.Join(Environment.NewLine, lines.Distinct());
     }
 
     static string Path(GameObject go) => go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;

@@ -42,8 +42,8 @@ namespace UnityEngine
 
         public static void Reset(int seed = 1)
         {
-            foreach (var go in objects) go.destroyed = true;
-            objects.Clear(); invokes.Clear(); routines.Clear(); destroyQueue.Clear(); keysDown.Clear(); touches.Clear();
+            Unload();
+            keysDown.Clear(); touches.Clear();
             Output.Clear(); Screen.Clear();
             tap = null; pendingLevel = -1; HasQuit = false; random = new System.Random(seed);
             Time.time = Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
@@ -58,8 +58,7 @@ namespace UnityEngine
         /// <summary>Unloads every object and builds scene N, then wakes it as Unity does after loading.</summary>
         public static void Load(int level)
         {
-            foreach (var go in objects) go.destroyed = true;
-            objects.Clear(); invokes.Clear(); routines.Clear(); destroyQueue.Clear();
+            Unload();
             Application.loadedLevel = level;
             Log("level loaded: " + (level < SceneNames.Length ? SceneNames[level] : level.ToString()));
             building = true;
@@ -70,6 +69,12 @@ namespace UnityEngine
             foreach (var source in Live().Select(go => go.audio).Where(a => a != null && a.enabled && a.playOnAwake)) source.Play();
         }
         public static void Load(string scene) => Load(Array.IndexOf(SceneNames, scene));
+
+        static void Unload()
+        {
+            foreach (var go in objects) go.destroyed = true;
+            objects.Clear(); invokes.Clear(); routines.Clear(); destroyQueue.Clear();
+        }
 
         public static IEnumerable<GameObject> Live() => objects.Where(go => go.Live).ToList();
         static IEnumerable<MonoBehaviour> Running() => Live().SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
