@@ -15,13 +15,17 @@ public static class Program
   esc                the back key         press NAME    press a uGUI button by name
   event NAME         an animation event   enter TRIGGER WHO   an object (name or tag) enters a trigger
   touch X Y | drag X Y | release          a finger on the touch screen
-  wait SECONDS       let time pass        quit";
+  where NAME         where each object whose name starts with NAME is, and its heading
+  wait SECONDS       let time pass        quit
+The saved game is kept in " + SaveFile + @"; delete it to start afresh.";
+    const string SaveFile = "savegame.json";
 
     public static void Main(string[] args)
     {
         Host.CatchErrors = true;
         Host.Echo = line => Console.WriteLine("  " + line);
         Console.WriteLine(Help);
+        Host.PrefsFile = SaveFile;
         Scenes.Start(args.Length > 0 ? args[0] : "Menu");
         Host.Frame();
         string line;
@@ -66,9 +70,9 @@ public static class Program
                 var trigger = GameObject.Find(names[0]);
                 var who = names.Length > 1 ? GameObject.Find(names[1]) ?? Host.Live().LastOrDefault(go => go.tag == names[1] && go.GetComponent<Collider>() != null) : null;
                 if (trigger == null || who == null) return "no such trigger or object";
-                Host.Trigger(trigger, who);
-                return "";
+                return Host.Trigger(trigger, who) ? "" : names[0] + " has no trigger collider";
             case "wait": Host.Wait(n[0]); return "";
+            case "where": return Where(rest);
             case "": return "";
             default: return Help;
         }
@@ -86,11 +90,20 @@ public static class Program
             if (go.GetComponent<Timer>() is Timer timer && Global.useTimer) lines.Add($"  time left {Math.Ceiling(timer.targetTime)} s");
             if (go.GetComponent<Camera>() is Camera view) lines.Add($"  view of {go.name}: {view.fieldOfView} degrees");
         }
-        if (GameObject.Find("GamePlay") != null)
+        if (GameObject.Find("GamePlay") != null || GameObject.Find("MainMenu(Clone)") != null)
             lines.Add($"  level {SecurePlayerPrefs.GetInt("selectedLevel", "1", Global.PASSWORD)}, kills {Global.totalKill}/{Global.targetKill}, shots {Global.totalBulletShot}"
+            + $", coins {SecurePlayerPrefs.GetInt("totalCoins", "0", Global.PASSWORD)}"
             + (Global.isPause ? ", paused" : "") + (Global.isGameOver ? ", game over" : "") + (Global.isSuccess ? ", mission complete" : ""));
         if (events.Count > 0) lines.Add("  animation events: " + string.Join(", ", events));
         return string.Join(Environment.NewLine, lines.Distinct());
+    }
+
+    // The world a player sees: each active object whose name starts with the given one, where it is and which way it heads.
+    static string Where(string name)
+    {
+        var found = Host.Live().Where(go => go.name.StartsWith(name)).Select(go =>
+            $"  {Path(go)} at {go.transform.position}, heading {Math.Round(go.transform.eulerAngles.y)} degrees").ToList();
+        return found.Count > 0 ? string.Join(Environment.NewLine, found) : "no object whose name starts with \"" + name + "\"";
     }
 
     static string Path(GameObject go) => go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;

@@ -192,7 +192,7 @@ public static class Scenes
             Buttons(panel, clicks, "BtnClicked", buttons);
             return panel;
         }
-        mainMenu.firstMenu = Panel("FirstMenu", true, "btnPlay", "btnSettings", "btnMoreGame", "rateUs", "BtnHelp", "btnQuit");
+        mainMenu.firstMenu = Panel("FirstMenu", true, "btnPlay", "btnSettings", "btnMoreGame", "rateUs", "BtnHelp", "btnQuit", "btnBackToMenu", "deer_link");
         mainMenu.settingsMenu = Panel("SettingsMenu", false, "btnToggleSound", "btnToggleControl", "btnSoundOn", "btnSoundOf", "Cridet", "btnCloseSetting");
         mainMenu.cridetMenu = Panel("CridetMenu", false, "BackSetting");
         mainMenu.helpPanel = Panel("HelpPanel", false, "BtnHelpBack");
@@ -263,11 +263,15 @@ public static class Scenes
 
         var aiCar = Obj("AICar", tag: "AI", x: 50, z: 100);
         Add<Collider>(aiCar);
-        var finish = Add<GameSucess>(Obj("Finish", z: 200));
+        var finishLine = Obj("Finish", z: 200);
+        Add<Collider>(finishLine).isTrigger = true;
+        var finish = Add<GameSucess>(finishLine);
         finish.isSucess = finish.colliderControl = true;
         finish.ObjectsShow = new[] { Obj("FinishFlag", active: false) };
         finish.ObjectsHide = new[] { Obj("FinishArrow") };
-        var lapLine = Add<GameSucess>(Obj("LapLine", z: 100));
+        var lap = Obj("LapLine", z: 100);
+        Add<Collider>(lap).isTrigger = true;
+        var lapLine = Add<GameSucess>(lap);
         lapLine.isCounter = true;
         lapLine.lap = 3;
 

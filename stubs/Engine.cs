@@ -2,7 +2,9 @@
 // audio, animation, physics and the Android device calls, each logging what a player would see or hear.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -36,14 +38,23 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
+    /// <summary>Kept in memory; with a file named by the host, Save writes them there and the host's start reads them back.</summary>
     public static class PlayerPrefs
     {
         static Dictionary<string, string> values = new Dictionary<string, string>();
+        static string file;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out var v) ? v : defaultValue;
         public static void SetString(string key, string value) => values[key] = value;
-        public static void DeleteAll() => values.Clear();
-        public static void Save() { }
+        public static void Save()
+        {
+            if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(values));
+        }
+        internal static void Open(string path)
+        {
+            file = path;
+            values = path != null && File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
+        }
     }
 
     public static class Resources
@@ -57,7 +68,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
@@ -180,9 +191,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -199,7 +208,7 @@ namespace UnityEngine
                 if (along < 0 || miss > c.radius) continue;
                 float distance = along - Mathf.Sqrt(c.radius * c.radius - miss * miss);
                 if (distance > maxDistance || (hitInfo.collider != null && distance >= hitInfo.distance)) continue;
-                hitInfo = new RaycastHit { collider = c, distance = distance, point = origin + dir * distance };
+                hitInfo = new RaycastHit { collider = c, distance = distance };
             }
             return hitInfo.collider != null;
         }

@@ -25,6 +25,8 @@ namespace UnityEngine
         public static readonly List<string> Output = new List<string>();
         public static List<Drawing> Screen = new List<Drawing>();
         public static bool HasQuit;
+        /// <summary>The file that keeps the saved game (PlayerPrefs) between starts; none keeps it in memory.</summary>
+        public static string PrefsFile;
 
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Invocation> invokes = new List<Invocation>();
@@ -48,7 +50,7 @@ namespace UnityEngine
             tap = null; pendingLevel = -1; HasQuit = false; random = new System.Random(seed);
             Time.time = Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
             AudioListener.pause = false; AudioListener.volume = 1;
-            PlayerPrefs.DeleteAll();
+            PlayerPrefs.Open(PrefsFile);
             GoogleMobileAdsScript.interstitial = new InterstitialAd();
             GoogleMobileAdsScript.bannerView = new BannerView();
         }
@@ -86,7 +88,7 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.frameCount++;
-            foreach (var b in Running()) if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
+            StartNew();
             foreach (var b in Running()) if (b.started && Runs(b)) Call(b, "Update");
             foreach (var i in invokes.ToList())
             {
@@ -103,8 +105,10 @@ namespace UnityEngine
                 body.velocity = body.velocity * (1f / (1f + body.drag * Time.deltaTime));
                 body.transform.position += body.velocity * Time.deltaTime;
             }
+            StartNew();
             foreach (var b in Running()) if (Runs(b)) Call(b, "LateUpdate");
             Screen.Clear();
+            StartNew();
             foreach (var b in Running()) if (Runs(b)) { GUI.matrix = Matrix4x4.identity; Call(b, "OnGUI"); }
             tap = null;
             keysDown.Clear();
@@ -113,6 +117,12 @@ namespace UnityEngine
             foreach (var o in destroyQueue.ToList()) Remove(o);
             destroyQueue.Clear();
             if (pendingLevel >= 0) { int level = pendingLevel; pendingLevel = -1; Load(level); }
+        }
+
+        // As in Unity, a behaviour's Start runs before its first Update, LateUpdate or OnGUI.
+        static void StartNew()
+        {
+            foreach (var b in Running()) if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
         }
 
         public static void Wait(float seconds) { for (float t = 0; t < seconds - 1e-4f; t += FrameTime) Frame(); }
@@ -128,12 +138,15 @@ namespace UnityEngine
         }
         public static void TouchUp() { touches = touches.Select(t => { t.phase = TouchPhase.Ended; t.deltaPosition = Vector2.zero; return t; }).ToList(); Frame(); }
 
-        /// <summary>The active object named (or the first of a tag) that carries a collider enters the trigger.</summary>
-        public static void Trigger(GameObject trigger, GameObject other)
+        /// <summary>The other object's collider enters the trigger; as in Unity, only a collider marked isTrigger receives it.</summary>
+        public static bool Trigger(GameObject trigger, GameObject other)
         {
+            var collider = trigger.GetComponent<Collider>();
+            if (collider == null || !collider.isTrigger) return false;
             foreach (var b in trigger.components.OfType<MonoBehaviour>().ToList())
                 if (Runs(b)) Call(b, "OnTriggerEnter", other.GetComponent<Collider>());
             Frame();
+            return true;
         }
 
         /// <summary>Presses a uGUI button (or fires an animation event) by the name its listeners answer to.</summary>

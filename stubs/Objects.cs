@@ -17,7 +17,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !IsNull(o);
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
 
         public static Object Instantiate(Object original) => Host.Clone(original, null, Quaternion.identity);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Host.Clone(original, position, rotation);
@@ -88,7 +87,6 @@ namespace UnityEngine
         [NonSerialized] public GameObject gameObject;
         public Transform transform => gameObject.transform;
         public AudioSource audio => gameObject.audio;
-        public Rigidbody rigidbody => gameObject.rigidbody;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 

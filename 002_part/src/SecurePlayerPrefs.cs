@@ -9,8 +9,7 @@ using System.Text;
 /// </summary>
 public class SecurePlayerPrefs {
 
-	public static void SetString (string key, string value, string password)
-	{
+	public static void SetString (string key, string value, string password) {
 		using (Aes aes = Cipher (password)) {
 			byte[] data = Encoding.UTF8.GetBytes (value);
 			byte[] encrypted = aes.CreateEncryptor ().TransformFinalBlock (data, 0, data.Length);
@@ -18,8 +17,7 @@ public class SecurePlayerPrefs {
 		}
 	}
 
-	public static string GetString (string key, string defaultValue, string password)
-	{
+	public static string GetString (string key, string defaultValue, string password) {
 		string stored = PlayerPrefs.GetString (Hash (key, password), "");
 		if (stored == "")
 			return defaultValue;
@@ -31,21 +29,24 @@ public class SecurePlayerPrefs {
 		}
 	}
 
-	public static int GetInt (string key, string defaultValue, string password)
-	{
+	public static int GetInt (string key, string defaultValue, string password) {
 		return int.Parse (GetString (key, defaultValue, password));
 	}
 
 	// A fresh random IV each time; the key is the password's SHA-256.
-	static Aes Cipher (string password)
-	{
+	static Aes Cipher (string password) {
 		Aes aes = Aes.Create ();
-		aes.Key = SHA256.HashData (Encoding.UTF8.GetBytes (password));
+		aes.Key = Sha256 (password);
 		return aes;
 	}
 
-	static string Hash (string key, string password)
-	{
-		return Convert.ToBase64String (SHA256.HashData (Encoding.UTF8.GetBytes (password + "/" + key)));
+	static string Hash (string key, string password) {
+		return Convert.ToBase64String (Sha256 (password + "/" + key));
+	}
+
+	static byte[] Sha256 (string text) {
+		using (SHA256 sha = SHA256.Create ()) {
+			return sha.ComputeHash (Encoding.UTF8.GetBytes (text));
+		}
 	}
 }
