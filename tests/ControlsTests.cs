@@ -25,6 +25,10 @@ public class ControlsTests : Play
         Assert.True(Shown("Enemy1"));
         Do("touch 1100 450", "release");
         Assert.Equal(new[] { 1, 2 }, new[] { Global.totalKill, Global.totalBulletShot });
+        var sniper = GameObject.Find("Sniper").transform;
+        var before = sniper.position;
+        Do("touch 128 400", "wait 1", "release");
+        Assert.True((sniper.position - before).magnitude > 2);
     }
 
     [Fact]

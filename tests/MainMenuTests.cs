@@ -93,6 +93,8 @@ public class MainMenuTests : Play
         Assert.False(Shown("MainMenu(Clone)"));
         Assert.True(Shown("GamePlay"));
         Assert.True(Shown("Sniper"));
+        Assert.Equal(2, Count("sound: click"));
+        Assert.False(AudioListener.pause);
     }
 
     [Fact]

@@ -20,7 +20,10 @@ public class WorldTests : Play
     [Fact]
     public void LapTriggerCountsToTheTargetLap()
     {
-        Start("Game", "press btnPlay", "enter LapLine Player", "enter LapLine Player");
+        Start("Game", "press btnPlay");
+        // A show/hide trigger whose Start runs after the lap line's leaves the lap target alone.
+        new GameObject("Checkpoint").AddComponent<GameSucess>().colliderControl = true;
+        Do("enter LapLine Player", "enter LapLine Player");
         Assert.Equal(3, Global.targetLap);
         Assert.Equal(2, Global.totalLap);
         Assert.False(Global.isSuccess);
@@ -76,7 +79,10 @@ public class WorldTests : Play
     [Fact]
     public void MenuMusicStartsAfterThreeSecondsLooping()
     {
-        Start("Game", "wait 2.9");
+        Start("Game");
+        // The music plays on the source it is given, here on another object.
+        GameObject.Find("MenuSound").GetComponent<SoundControlerMenu>().audioSource = new GameObject("Speaker").AddComponent<AudioSource>();
+        Do("wait 2.9");
         Assert.False(Heard("sound: menu music (looping)"));
         Do("wait 0.2");
         Assert.True(Heard("sound: menu music (looping)"));
@@ -104,6 +110,9 @@ public class WorldTests : Play
         Assert.Empty(GameObject.FindGameObjectsWithTag("AI_Car"));
         Assert.False(Shown("btnSkip"));
         Assert.Null(Saved("isfirstTime"));
+        Do("enter IntroEnd IntroCar");
+        Assert.Equal(1, Clones("PlayerCar"));
+        Assert.True(Shown("IntroCar"));
     }
 
     [Fact]

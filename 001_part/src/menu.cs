@@ -36,9 +36,9 @@ public class menu : MonoBehaviour
 	private float SH;
 	
 	/// <summary>
-	/// Screen size is read once here, so every rect in OnGUI uses the size at creation time.
+	/// Screen size is read once here, so every rect in OnGUI uses the size when the menu wakes.
 	/// </summary>
-	public menu()
+	public virtual void Awake()
 	{
 		SW = Screen.width;
 		SH = Screen.height;

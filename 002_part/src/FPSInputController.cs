@@ -88,6 +88,7 @@ public class FPSInputController : MonoBehaviour
         FPSmotor.Aim(new Vector2(aimVector.x, -aimVector.y) * TouchSensMult);
 
         Vector2 dir = touchMove.OnTouchDirection(false);
+        FPSmotor.Move(new Vector3(dir.x, 0, dir.y));
 
         if (touchShoot.OnTouchPress())
         {

@@ -329,6 +329,7 @@ public class GamePlay : MonoBehaviour
 		case "btnRestart":
 			Time.timeScale = 1;
 			Time.fixedDeltaTime=0.02f* Time.timeScale; 
+			AudioListener.pause = SecurePlayerPrefs.GetString ("MusicOn", "True", Global.PASSWORD) != "True";
 			source.PlayOneShot (btnClickSound [0]);
 			Global.restartLevel = true;
 			StartCoroutine (Load ());

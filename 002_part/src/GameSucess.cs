@@ -15,12 +15,11 @@ public class GameSucess : MonoBehaviour {
 	public string enemyTag="AI";
 
 	
-	[HideInInspector]
 	// Use this for initialization
 	void Start () {
-		// Each trigger writes its own lap value into Global.targetLap. If several triggers do
-		// this, the one whose Start runs last sets the target.
-		Global.targetLap = lap;
+		// Only a counter trigger writes its lap value into Global.targetLap.
+		if (isCounter)
+			Global.targetLap = lap;
 	
 	}
 

@@ -158,7 +158,7 @@ public class LevelMenu : MonoBehaviour {
 		// On Android the back key arrives as Escape. It toggles the quit dialog only in the level
 		// menu with no overlay open.
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			if(!helpMenu && !soundSetting && ismanuLevel){
+			if(!helpMenu && !soundSetting && !isMission && ismanuLevel){
 				isAdmobIntersialIsShowingOnEnd = false;
 				isQuite = !isQuite;
 			}

@@ -32,11 +32,10 @@ public class ManuManger : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Global.ismainMenu is set to true here even though MainMenu's play case cleared it just
-	/// before calling this.
+	/// Leaves the menu for gameplay: Global.ismainMenu stays false, as MainMenu's play case set it.
 	/// </summary>
 	public void gamePlayActive(){
-		Global.ismainMenu = true;
+		Global.ismainMenu = false;
 		levelhandlerScript.enabled = true;
 		levelHandler.SetActive(true);
 		

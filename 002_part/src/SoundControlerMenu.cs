@@ -17,7 +17,7 @@ public class SoundControlerMenu : MonoBehaviour {
         audioSource.clip = Clip[0];
         audioSource.playOnAwake = true;
         audioSource.loop = true;
-        audio.Play();
+        audioSource.Play();
     }
 
 	// Update is called once per frame

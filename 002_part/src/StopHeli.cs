@@ -35,7 +35,7 @@ public GameObject GameOn;
     {
         if (other.gameObject.tag == playerTag)
         {
-            if (Player != null)
+            if (Player != null && isfirstTime)
             {
                 // GameOn is parented under parentObject with worldPositionStays false, so it keeps
                 // its own UI layout.
@@ -45,6 +45,7 @@ public GameObject GameOn;
                     healtbar.SetActive(true);
 
                 Instantiate(Player, PlyerGenPos.transform.position, Quaternion.Euler(0, Angal_Y, 0));
+                isfirstTime = false;
                 // Stored so later runs can tell the intro has already been played.
                 SecurePlayerPrefs.SetString("isfirstTime", "false", Global.PASSWORD);
                 timer = GameObject.FindWithTag("Player").GetComponent<Timer>();
@@ -81,7 +82,7 @@ public GameObject GameOn;
     }
 
     /// <summary>
-    /// Same setup as the trigger path but without destroying the intro vehicle or writing
+    /// Same setup as the trigger path but without destroying the intro vehicle or saving
     /// "isfirstTime"; it also calls ShowObj when present.
     /// </summary>
     public void btnSkipClick()
@@ -94,6 +95,7 @@ public GameObject GameOn;
             healtbar.SetActive(true);
 
         Instantiate(Player, PlyerGenPos.transform.position, Quaternion.Euler(0, Angal_Y, 0));
+        isfirstTime = false;
         timer = GameObject.FindWithTag("Player").GetComponent<Timer>();
         Global.useTimer = true;
         Global.playerHealth = 100;
