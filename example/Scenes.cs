@@ -78,7 +78,7 @@ public static class Scenes
             { sceneNameToLoad = "Game", MIssionName = "MISSION " + i, levelBackground = Tex("mission " + i) }).ToList();
     }
 
-    /// <summary>Scene 2, "Title": the title menu of part 001 with its helicopters.</summary>
+    /// <summary>Scene 2, "Title": the title menu with its helicopters.</summary>
     static void Title()
     {
         Sound(Obj("Apache"), "helicopter", true);

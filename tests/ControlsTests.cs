@@ -1,4 +1,4 @@
-// Part 002: the touch shooter controls (FPSInputController, TouchScreenVal, FPSController, GunHanddle).
+// The touch shooter controls (FPSInputController, TouchScreenVal, FPSController, GunHanddle).
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Part 002: the level menu (scene "Menu").
+// The level menu (scene "Menu").
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Part 002: the main menu, its weapon menu and ManuManger (scene "Game").
+// The main menu, its weapon menu and ManuManger (scene "Game").
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

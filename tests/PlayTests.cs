@@ -1,4 +1,4 @@
-// Part 002: level setup (levelHandler, Timer) and the play flow (GamePlay, GamePlayMenuBtnClick).
+// Level setup (levelHandler, Timer) and the play flow (GamePlay, GamePlayMenuBtnClick).
 using UnityEngine;
 using Xunit;
 

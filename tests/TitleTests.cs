@@ -1,4 +1,4 @@
-// Part 001: the title menu and the chase camera.
+// The title menu and the chase camera.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Part 002: the world's scripts: triggers, walkers, the HUD, the rock trap, menu music, the intro's end,
+// The world's scripts: triggers, walkers, the HUD, the rock trap, menu music, the intro's end,
 // the gear button, and the secure prefs that the jobs save through.
 using System.Linq;
 using UnityEngine;
