@@ -1,5 +1,5 @@
 // The world's scripts: triggers, walkers, the HUD, the rock trap, menu music, the intro's end,
-// the gear button, and the secure prefs that the jobs save through.
+// the gear button, and the secure prefs that the game saves through.
 using System.Linq;
 using UnityEngine;
 using Xunit;
