@@ -202,7 +202,7 @@ public class GamePlay : MonoBehaviour
 		currnetMenu.transform.SetParent (parentObject.transform, false);
 		
 
-		gameOverText = GameObject.FindWithTag ("gameOverText").GetComponent<Text> () as Text;
+		gameOverText = GameObject.FindWithTag ("gameOverText").GetComponent<Text> ();
 		
 		
 		Screen.sleepTimeout = SleepTimeout.SystemSetting;
@@ -288,9 +288,9 @@ public class GamePlay : MonoBehaviour
 		switch (btnName) {
 		case "btnContinue":        
 			source.PlayOneShot (btnClickSound [0]);
-			rewardAnim = GameObject.Find ("GameOver(Clone)/Reward").GetComponent<Animator> () as Animator;
+			rewardAnim = GameObject.Find ("GameOver(Clone)/Reward").GetComponent<Animator> ();
 			rewardAnim.SetBool ("gameOver", false);
-			objectiveAnim = GameObject.Find ("GameOver(Clone)/Objective").GetComponent<Animator> () as Animator;
+			objectiveAnim = GameObject.Find ("GameOver(Clone)/Objective").GetComponent<Animator> ();
 			objectiveAnim.SetBool ("close", false);
 			StartCoroutine (Load ());
 			
@@ -355,7 +355,7 @@ public class GamePlay : MonoBehaviour
 			PlayerPrefs.Save () ;
 			
 			GameObject rateDialog= GameObject.Find ("GameSucces(Clone)/SuccessRateUsDIalog");
-			rateBtnController = GameObject.Find ("GameSucces(Clone)").GetComponent<RateBtnController> () as RateBtnController;
+			rateBtnController = GameObject.Find ("GameSucces(Clone)").GetComponent<RateBtnController> ();
 			rateBtnController.nextBtnController ();
 			rateDialog.SetActive (false);
 			
@@ -366,7 +366,7 @@ public class GamePlay : MonoBehaviour
 			
 			
 			GameObject notNowDialog= GameObject.Find ("GameSucces(Clone)/SuccessRateUsDIalog");
-			rateBtnController = GameObject.Find ("GameSucces(Clone)").GetComponent<RateBtnController> () as RateBtnController;
+			rateBtnController = GameObject.Find ("GameSucces(Clone)").GetComponent<RateBtnController> ();
 			rateBtnController.nextBtnController ();
 			notNowDialog.SetActive (false);
 			
@@ -375,14 +375,14 @@ public class GamePlay : MonoBehaviour
 			
 		case "btnNotNowShare":
 			
-			rateus = GameObject.Find ("GameOver(Clone)/Share").GetComponent<Animator> () as Animator;
+			rateus = GameObject.Find ("GameOver(Clone)/Share").GetComponent<Animator> ();
 			rateus.SetBool ("Rateus", false);
 			gameOverTurn = 0;
 			SecurePlayerPrefs.SetString ("gameOverTurn", ""+gameOverTurn+"", Global.PASSWORD) ;		
 			PlayerPrefs.Save () ;
 			break;
 		case "btnShare":
-			rateus = GameObject.Find ("GameOver(Clone)/Share").GetComponent<Animator> () as Animator;
+			rateus = GameObject.Find ("GameOver(Clone)/Share").GetComponent<Animator> ();
 			rateus.SetBool ("Rateus", false);
 			// The 500 coin reward is saved before the share intent is started, so it is granted
 			// whether or not anything is actually shared.
@@ -427,7 +427,7 @@ public class GamePlay : MonoBehaviour
 			// On the second counted game over, closing the screen shows the share prompt instead
 			// of reloading the scene.
 			if (gameOverTurn == 2) {
-				rateus = GameObject.Find ("GameOver(Clone)/Share").GetComponent<Animator> () as Animator;
+				rateus = GameObject.Find ("GameOver(Clone)/Share").GetComponent<Animator> ();
 				rateus.SetBool ("Rateus", true);
 			} else {
 				

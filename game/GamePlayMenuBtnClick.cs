@@ -8,7 +8,7 @@ public class GamePlayMenuBtnClick : MonoBehaviour {
 
         // This requires an object named exactly "GamePlay" to carry the GamePlay component when
         // Start runs.
-        gamePlay = GameObject.Find("GamePlay").GetComponent<GamePlay>() as GamePlay;
+        gamePlay = GameObject.Find("GamePlay").GetComponent<GamePlay>();
 	
 	}
 	

@@ -91,7 +91,7 @@ public StartAppAds startAppAds;
         GoogleMobileAdsScript.RequestInterstitial();
         GoogleMobileAdsScript.RequestBanner();
         // Stops the screen dimming during play.
-        Screen.sleepTimeout = (int) (SleepTimeout.NeverSleep);
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Stored through SecurePlayerPrefs with Global.PASSWORD; a missing key falls back to level
         // 1.
         selectedLevel = SecurePlayerPrefs.GetInt("selectedLevel","1",Global.PASSWORD);
