@@ -251,7 +251,7 @@ public class GamePlay : MonoBehaviour
 		// The moving camera is spawned at the player's position before the player is destroyed.
 		// The later FindWithTag("Player") in the timer branch depends on another object still
 		// carrying that tag.
-		Instantiate (MovingCam, player.transform.position, Quaternion.Euler (0, 0, 0));
+		Instantiate (MovingCam, player.transform.position, Quaternion.identity);
 		Destroy (player);
 		
 		Destroy (currnetMenu);

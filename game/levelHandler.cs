@@ -161,7 +161,7 @@ public StartAppAds startAppAds;
                     obj.SetActive(true);
             HitCarControler.MaxTorque = 10;
             // Resets the player's rotation to face world forward for this level only.
-            Player.transform.rotation = Quaternion.Euler(0, 0, 0);
+            Player.transform.rotation = Quaternion.identity;
             Global.targetKill = 1;
         }
         else if (selectedLevel == 5)

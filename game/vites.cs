@@ -27,7 +27,7 @@ public class vites : MonoBehaviour {
     {
         // Lays out the GUI on a 480x320 reference canvas scaled to the screen, so the Rect below
         // is in those units.
-        GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(Screen.width / 480.0f, Screen.height / 320.0f, 1));
+        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width / 480.0f, Screen.height / 320.0f, 1));
         if (GUI.Button(new Rect(400, 55, 50, 100), string.Empty, vitesstyle))
         {
             if (car.geri == false)
