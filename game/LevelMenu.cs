@@ -412,23 +412,23 @@ public class LevelMenu : MonoBehaviour {
 		// counter stays put, so the next Play press tries again.
 		if(showInterInMenu % 3 == 0 || showInterInMenu == 2){
 			
-			int adProviderRandom = SecurePlayerPrefs.GetInt("menuIntertitialOnStartShown","1",Global.PASSWORD);
+			int intertitialAdType = SecurePlayerPrefs.GetInt("menuIntertitialOnStartShown","1",Global.PASSWORD);
 			
 			// An even count tries AdMob first and an odd count tries StartApp first, falling back
 			// to the other. The count only advances when an ad was shown, which is how the two
 			// providers alternate.
-			if(adProviderRandom % 2 == 0){
+			if(intertitialAdType % 2 == 0){
 				if(GoogleMobileAdsScript.interstitial.IsLoaded()){
 					GoogleMobileAdsScript.ShowInterstitial();
 					showInterInMenu++;
-					adProviderRandom++;
+					intertitialAdType++;
 				}else if(startAppAds.isAdLoaded()){
 					startAppAds.showAd();
 					// StartApp is reloaded right after showing, so the next call can find an ad
 					// ready.
 					startAppAds.loadAd();
 					showInterInMenu++;
-					adProviderRandom++;
+					intertitialAdType++;
 				}
 			}else{
 				
@@ -436,15 +436,15 @@ public class LevelMenu : MonoBehaviour {
 					startAppAds.showAd();
 					startAppAds.loadAd();
 					showInterInMenu++;
-					adProviderRandom++;
+					intertitialAdType++;
 				}else 
 					if(GoogleMobileAdsScript.interstitial.IsLoaded()){
 					GoogleMobileAdsScript.ShowInterstitial();
 					showInterInMenu++;
-					adProviderRandom++;
+					intertitialAdType++;
 				}
 			}
-			SecurePlayerPrefs.SetString("menuIntertitialOnStartShown",adProviderRandom+string.Empty,Global.PASSWORD);
+			SecurePlayerPrefs.SetString("menuIntertitialOnStartShown",intertitialAdType+string.Empty,Global.PASSWORD);
 		}else{
 			showInterInMenu++;
 		}
